@@ -163,7 +163,7 @@ public class LevelSelection : MonoBehaviour {
 			iTween.MoveTo(Levels[1].gameObject, iTween.Hash("x", 2.88f, "time", 0.4f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[2].gameObject, iTween.Hash("x", 2.8f, "time", 0.6f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[3].gameObject, iTween.Hash("x", 1.97f, "time", 0.8f, "easeType", iTween.EaseType.easeInBack));
-			iTween.MoveTo(Levels[4].gameObject, iTween.Hash("x",20.5f,"time",0.2f,"easeType","islocal",true,iTween.EaseType.easeInBack));
+			iTween.MoveTo(Levels[4].gameObject, iTween.Hash("x",20.5f,"time",0.2f,"easeType",iTween.EaseType.easeInBack,"islocal",true));
 			iTween.MoveTo(Levels[5].gameObject, iTween.Hash("x", 19.81f, "time", 0.4f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[6].gameObject, iTween.Hash("x", 19.63f, "time", 0.6f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[7].gameObject, iTween.Hash("x", 18.65f, "time", 0.8f, "easeType", iTween.EaseType.easeInBack));
@@ -177,7 +177,7 @@ public class LevelSelection : MonoBehaviour {
 			iTween.MoveTo(Levels[2].gameObject, iTween.Hash("x", -2.37f, "time", 0.6f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[3].gameObject, iTween.Hash("x", -3.35f, "time", 0.8f, "easeType", iTween.EaseType.easeInBack));
 
-			iTween.MoveTo(Levels[4].gameObject, iTween.Hash("x",24.14f,"time",0.2f,"easeType","islocal",true,iTween.EaseType.easeInBack));
+			iTween.MoveTo(Levels[4].gameObject, iTween.Hash("x",24.14f,"time",0.2f,"easeType",iTween.EaseType.easeInBack,"islocal",true));
 			iTween.MoveTo(Levels[5].gameObject, iTween.Hash("x", 24.88f, "time", 0.4f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[6].gameObject, iTween.Hash("x", 24.8f, "time", 0.6f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[7].gameObject, iTween.Hash("x", 23.97f, "time", 0.8f, "easeType", iTween.EaseType.easeInBack));
@@ -186,17 +186,17 @@ public class LevelSelection : MonoBehaviour {
 			Debug.Log("3");
 			transform.position = new Vector3(44,transform.position.y,transform.position.z);
 
-			iTween.MoveTo(Levels[8].gameObject, iTween.Hash("x",46.14f,"time",0.2f,"easeType","islocal",true,iTween.EaseType.easeInBack));
+			iTween.MoveTo(Levels[8].gameObject, iTween.Hash("x",46.14f,"time",0.2f,"easeType",iTween.EaseType.easeInBack,"islocal",true));
 			iTween.MoveTo(Levels[9].gameObject, iTween.Hash("x", 46.88f, "time", 0.4f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[10].gameObject, iTween.Hash("x", 46.8f, "time", 0.6f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[11].gameObject, iTween.Hash("x", 45.97f, "time", 0.8f, "easeType", iTween.EaseType.easeInBack));
 
-			iTween.MoveTo(Levels[4].gameObject, iTween.Hash("x",20.5f,"time",0.2f,"easeType","islocal",true,iTween.EaseType.easeInBack));
+			iTween.MoveTo(Levels[4].gameObject, iTween.Hash("x",20.5f,"time",0.2f,"easeType",iTween.EaseType.easeInBack,"islocal",true));
 			iTween.MoveTo(Levels[5].gameObject, iTween.Hash("x", 19.81f, "time", 0.4f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[6].gameObject, iTween.Hash("x", 19.63f, "time", 0.6f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[7].gameObject, iTween.Hash("x", 18.65f, "time", 0.8f, "easeType", iTween.EaseType.easeInBack));
 
-			iTween.MoveTo(Levels[12].gameObject, iTween.Hash("x",65.5f,"time",0.2f,"easeType","islocal",true,iTween.EaseType.easeInBack));
+			iTween.MoveTo(Levels[12].gameObject, iTween.Hash("x",65.5f,"time",0.2f,"easeType",iTween.EaseType.easeInBack,"islocal",true));
 			iTween.MoveTo(Levels[13].gameObject, iTween.Hash("x", 65.81f, "time", 0.4f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[14].gameObject, iTween.Hash("x", 65.63f, "time", 0.6f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[15].gameObject, iTween.Hash("x", 64.65f, "time", 0.8f, "easeType", iTween.EaseType.easeInBack));
@@ -205,12 +205,12 @@ public class LevelSelection : MonoBehaviour {
 			Debug.Log("4");
 			transform.position = new Vector3(66,transform.position.y,transform.position.z);
 
-			iTween.MoveTo(Levels[8].gameObject, iTween.Hash("x", 43.5f , "time", 0.2f, "easeType","islocal",true, iTween.EaseType.easeInBack));
+			iTween.MoveTo(Levels[8].gameObject, iTween.Hash("x", 43.5f , "time", 0.2f, "easeType",iTween.EaseType.easeInBack,"islocal",true));
 			iTween.MoveTo(Levels[9].gameObject, iTween.Hash("x", 43.81f, "time", 0.4f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[10].gameObject, iTween.Hash("x", 43.63f, "time", 0.6f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[11].gameObject, iTween.Hash("x", 42.65f, "time", 0.8f, "easeType", iTween.EaseType.easeInBack));
 
-			iTween.MoveTo(Levels[12].gameObject, iTween.Hash("x",68.14f,"time",0.2f,"easeType","islocal",true,iTween.EaseType.easeInBack));
+			iTween.MoveTo(Levels[12].gameObject, iTween.Hash("x",68.14f,"time",0.2f,"easeType",iTween.EaseType.easeInBack,"islocal",true));
 			iTween.MoveTo(Levels[13].gameObject, iTween.Hash("x", 68.88f, "time", 0.4f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[14].gameObject, iTween.Hash("x", 68.8f, "time", 0.6f, "easeType", iTween.EaseType.easeInBack));
 			iTween.MoveTo(Levels[15].gameObject, iTween.Hash("x", 67.97f, "time", 0.8f, "easeType", iTween.EaseType.easeInBack));
