@@ -11,7 +11,7 @@ public class Loading : MonoBehaviour {
 	public float Temp;
 	public float Temp1;
 	public static string LevelToLoad;
-	public UnityEngine.UI.Text PercentText;
+	public Text PercentText;
 	public bool TempBool;
 	void Start () {
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
@@ -36,7 +36,7 @@ public class Loading : MonoBehaviour {
 	}
 	void FillPercentage()
 	{
-		Temp1 =((float)Mathf.RoundToInt(Temp*100));
+		Temp1 =Mathf.RoundToInt(Temp*100);
 		PercentText.text = Temp1.ToString()+"%";
 		if(Temp<1)
 		{
