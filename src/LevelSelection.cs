@@ -84,19 +84,19 @@ public class LevelSelection : MonoBehaviour {
 		// takes the first collider it hits.
 		if(Input.GetMouseButtonUp(0))
 		{
-			Ray terrainTapping = Camera.main.ScreenPointToRay (Input.mousePosition);
-			Debug.DrawRay(terrainTapping.origin,terrainTapping.direction *10,Color.red);
-			RaycastHit2D sd = Physics2D.Raycast(terrainTapping.origin,terrainTapping.direction);
+			Ray tapRay = Camera.main.ScreenPointToRay (Input.mousePosition);
+			Debug.DrawRay(tapRay.origin,tapRay.direction *10,Color.red);
+			RaycastHit2D hit = Physics2D.Raycast(tapRay.origin,tapRay.direction);
 			// Level objects are matched by name, "Level1" to "Level16". A level only loads if its
 			// number is not above UnlockedLevels.
 			for(int i=1;i<17;i++)
 			{
 
-				if(sd && sd.collider.gameObject.name==("Level"+i) && sd.collider.gameObject.activeInHierarchy && i<=PlayerPrefs.GetInt("UnlockedLevels"))
+				if(hit && hit.collider.gameObject.name==("Level"+i) && hit.collider.gameObject.activeInHierarchy && i<=PlayerPrefs.GetInt("UnlockedLevels"))
 				{
 					Debug.Log(i);
 					PlayerPrefs.SetInt("SelectedLevel",i);
-					iTween.PunchScale(sd.collider.gameObject,iTween.Hash("x",0.1,"y",0.1,"time",0.5));
+					iTween.PunchScale(hit.collider.gameObject,iTween.Hash("x",0.1,"y",0.1,"time",0.5));
 					// Goes through the loading scene, which then loads the vehicle selection scene
 					// named in this static field.
 					Loading.LevelToLoad="VehicleSel";
@@ -118,7 +118,7 @@ public class LevelSelection : MonoBehaviour {
 				// Fades the overlay in over 1s. After that same 1s the camera moves and the
 				// overlay fades back out, so the jump happens under the dark overlay.
 				iTween.FadeTo(BlackImage.gameObject,iTween.Hash("alpha", 0.7f, "time", 1, "easeType", iTween.EaseType.easeInQuart));
-				Invoke("MakeMainCamTrue1",1f);
+				Invoke("FadeOutBlackImage",1f);
 				Invoke("CamMoveFunction",1f);
 			}
 		}
@@ -128,7 +128,7 @@ public class LevelSelection : MonoBehaviour {
 			{
 				CountForPlanet--;
 				iTween.FadeTo(BlackImage.gameObject,iTween.Hash("alpha", 0.7f, "time", 1, "easeType", iTween.EaseType.easeInQuart));
-				Invoke("MakeMainCamTrue1",1f);
+				Invoke("FadeOutBlackImage",1f);
 				Invoke("CamMoveFunction",1f);
 			}
 		}
@@ -144,7 +144,7 @@ public class LevelSelection : MonoBehaviour {
 		}
 
 	}
-	void MakeMainCamTrue1()
+	void FadeOutBlackImage()
 	{
 		iTween.FadeTo(BlackImage.gameObject,iTween.Hash("alpha", 0, "time", 2f, "easeType", iTween.EaseType.easeOutQuart));
 	}
@@ -223,8 +223,8 @@ public class LevelSelection : MonoBehaviour {
 	/// <summary>
 	/// Scales the texture by the ratio of the screen to the 1280x800 reference size.
 	/// </summary>
-	void GuiTextureSizer( GUITexture guitextureName,float textureWidth,float textureHeight)
+	void GuiTextureSizer( GUITexture guiTexture,float textureWidth,float textureHeight)
 	{
-		guitextureName.pixelInset = new Rect(0f,0f,Screen.width*(textureWidth/buildTexPageWidth),Screen.height*(textureHeight/buildTexPageHeight));
+		guiTexture.pixelInset = new Rect(0f,0f,Screen.width*(textureWidth/buildTexPageWidth),Screen.height*(textureHeight/buildTexPageHeight));
 	}
 }
