@@ -13,11 +13,11 @@ public class LevelSelection : MonoBehaviour {
 	float buildTexPageHeight=800;//The height of the texture in page
 	public GameObject[] Levels;
 	void Start () {
-		// Sizes the fade overlay to the full screen: with a 1280x800 reference page, a 1920x1080
-		// screen gives an inset of 1920x1080.
 		AdManager.instance.RunActions(AdManager.PageType.LvlSelection,1,0);
 		CountForPlanet=1;
-		GuiTextureSizer(BlackImage,1280,800);
+		// Sizes the fade overlay to the full screen: with a 1280x800 reference page, a 1920x1080
+		// screen gives an inset of 1920x1080.
+		GuiTextureSizer(BlackImage,buildTexPageWidth,buildTexPageHeight);
 		iTween.MoveTo(Levels[0].gameObject, iTween.Hash("x",2.14f,"time",0.2f,"easeType",iTween.EaseType.easeInBack));
 		iTween.MoveTo(Levels[1].gameObject, iTween.Hash("x", 2.88f, "time", 0.4f, "easeType", iTween.EaseType.easeInBack));
 		iTween.MoveTo(Levels[2].gameObject, iTween.Hash("x", 2.8f, "time", 0.6f, "easeType", iTween.EaseType.easeInBack));
