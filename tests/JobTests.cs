@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of shared/JOBS.md, each driving the host's commands as a user types them.</summary>
+/// <summary>One test a feature of the scripts, each driving the host's commands as a user types them.</summary>
 public class JobTests {
 	readonly StringWriter output = new StringWriter();
 
