@@ -74,7 +74,6 @@ public static class Program {
 	{
 		var words = line.Trim().Split(' ', 2);
 		var arg = words.Length > 1 ? words[1] : "";
-		var target = Engine.Find(arg);
 		Action input = null;
 		switch (words[0])
 		{
@@ -87,6 +86,7 @@ public static class Program {
 			break;
 		case "tap":
 		case "touch":
+			var target = Engine.Find(arg);
 			if (target == null || !target.activeInHierarchy) { Console.WriteLine("No " + arg + " here"); return; }
 			if (words[0] == "touch") input = () => Engine.Call(Engine.Find<Ontrig>(), "OnTriggerEnter", target.GetComponent<Collider>());
 			else input = () => { Input.mousePosition = Camera.main.WorldToScreenPoint(target.transform.position); Input.mouseUp = true; };
